@@ -171,7 +171,7 @@ public class BigAdHandler : MonoBehaviour
 		}
 	}
 	
-	private void ShowAd()
+	public void ShowAd()
 	{
 		if(countLoad!=27 && isLoaded)
 		{

@@ -116,17 +116,17 @@ public class GameWin : MonoBehaviour
 
 	private void UnlockAch()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<PeldaVioServices>())
 		{
-			GameObject.Find("AdController").SendMessage("UnlockAchievement");
+		    UnityEngine.Object.FindObjectOfType<PeldaVioServices>().UnLockAch();
 		}
 	}
 
 	private void SubmitScore()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<PeldaVioServices>())
 		{
-			GameObject.Find("AdController").SendMessage("SubmitScore");
+		    UnityEngine.Object.FindObjectOfType<PeldaVioServices>().submitScore();
 		}
 	}
 
@@ -217,17 +217,17 @@ public class GameWin : MonoBehaviour
 
 	private void OpenFacebook()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<JFacebook>())
 		{
-			GameObject.Find("AdController").SendMessage("ShareFB");
+		    UnityEngine.Object.FindObjectOfType<JFacebook>().PostMsg();
 		}
 	}
 
 	private void OpenAchievements()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<PeldaVioServices>())
 		{
-			GameObject.Find("AdController").SendMessage("ShowAchievement");
+		    UnityEngine.Object.FindObjectOfType<PeldaVioServices>().showAchievementsUI();
 		}
 	}
 
@@ -249,9 +249,9 @@ public class GameWin : MonoBehaviour
 
 	private void OpenLeaderBoard()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<PeldaVioServices>())
 		{
-			GameObject.Find("AdController").SendMessage("ShowLeaderBoard");
+		    UnityEngine.Object.FindObjectOfType<PeldaVioServices>().showLeaderBoard();
 		}
 	}
 

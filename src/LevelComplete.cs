@@ -73,13 +73,13 @@ public class LevelComplete : MonoBehaviour
 			"spring"
 		}));
 		this.ShowDetailText();
+		this.UnlockAch();
 		this.UnlockLevel();
 		base.Invoke("ShowCBannerAds", 0.6f);
 		// The full-screen ad is requested on every completion, unlike the win panel's every-other
 		// count.
 		base.Invoke("LoadFullAd", 0.45f);
 		this.ShowGPlus();
-		this.UnlockAch();
 		this.SubmitScore();
 		this.LoadBgSound();
 	}
@@ -107,9 +107,9 @@ public class LevelComplete : MonoBehaviour
 
 	private void SubmitScore()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<PeldaVioServices>())
 		{
-			GameObject.Find("AdController").SendMessage("SubmitScore");
+		    UnityEngine.Object.FindObjectOfType<PeldaVioServices>().submitScore();
 		}
 	}
 
@@ -165,6 +165,7 @@ public class LevelComplete : MonoBehaviour
 		// the same next level.
 		int num = PlayerPrefs.GetInt("Level") + 1;
 		PlayerPrefs.SetString("isLevelLock" + num, "false");
+		PlayerPrefs.SetString("isLevelM" + PlayerPrefs.GetInt("Mode") + "Lock" + num, "false");
 		PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
 	}
 
@@ -210,9 +211,9 @@ public class LevelComplete : MonoBehaviour
 
 	private void OpenFacebook()
 	{
-		if (GameObject.Find("AdController"))
+		if (UnityEngine.Object.FindObjectOfType<JFacebook>())
 		{
-			GameObject.Find("AdController").SendMessage("ShareFB");
+		    UnityEngine.Object.FindObjectOfType<JFacebook>().PostMsg();
 		}
 	}
 

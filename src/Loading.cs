@@ -38,6 +38,7 @@ public class Loading : MonoBehaviour
 		this.GuiTextureSizer(this.sixteenGui, 251f, 51f);
 		// The target must be set before ShowHelpText, which puts it in the text.
 		this.SetTargetToFinish();
+		PlayerPrefs.SetInt("Target", this.targetsToFinish);
 		this.ShowHelpText();
 		this.GuiTextureSizer(this.loading, 570f, 96f);
 		// Fixed 4 s delay so the target text can be read; it does not wait on any loading

@@ -64,8 +64,8 @@ public class Menu : MonoBehaviour
     }
     void ShowCBigAds()
     {
-        if ((GameObject.Find("AdController")))
-            GameObject.Find("AdController").SendMessage("ShowCBigAds");
+        if ((FindObjectOfType<BigAdHandler>()))
+            FindObjectOfType<BigAdHandler>().ShowAd();
     }
 
     void RequestFullAd()

@@ -154,10 +154,10 @@ public class MenuPre : MonoBehaviour
 	
 	private void ShowCBigAds()
 	{
-		// Does nothing when no AdController object is active.
-		if(GameObject.Find("AdController"))
+		// Does nothing when no big-ad panel is active.
+		if(FindObjectOfType<BigAdHandler>())
 		{
-			GameObject.Find ("AdController").SendMessage("ShowCBigAds");
+			FindObjectOfType<BigAdHandler>().ShowAd();
 		}
 	}
 	
@@ -578,7 +578,7 @@ public class MenuPre : MonoBehaviour
 		}
 		if(achGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0))
 		{
-			this.OpenLeaderBoard();
+			this.OpenAchievements();
 		}
 				
 	}
@@ -592,8 +592,8 @@ public class MenuPre : MonoBehaviour
 	
 	private void OpenAchievements()
     {
-	    if(GameObject.Find("AdController")){
-			GameObject.Find ("AdController").SendMessage("ShowAchievement");
+	    if(FindObjectOfType<PeldaVioServices>()){
+			FindObjectOfType<PeldaVioServices>().showAchievementsUI();
 		}
     }
     
@@ -612,8 +612,8 @@ public class MenuPre : MonoBehaviour
     
     private void OpenLeaderBoard()
     {
-	    if(GameObject.Find("AdController")){
-			GameObject.Find ("AdController").SendMessage("ShowLeaderBoard");
+	    if(FindObjectOfType<PeldaVioServices>()){
+			FindObjectOfType<PeldaVioServices>().showLeaderBoard();
 		}
     }
 	

@@ -10,8 +10,7 @@ using UnityEngine;
 public class PeldaVioServices : AndroidNativeExampleBase
 {
 	/// <summary>
-	/// Scores are submitted by this name, while showing and resetting use LEADERBOARD_ID. Both must
-	/// refer to one board for the shown board to hold submitted scores.
+	/// The board's name; scores are submitted, shown and reset by LEADERBOARD_ID, the one board.
 	/// </summary>
 	private const string LEADERBOARD_NAME = "leaderboard_the_highest_runner";
     private const string PIE_GIFT_ID = "Pie";
@@ -101,7 +100,7 @@ public class PeldaVioServices : AndroidNativeExampleBase
     public void submitScore() {
         if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) { 
             // A missing TotalScore key submits 0. Nothing is submitted or queued while signed out.
-            SA_Singleton<GooglePlayManager>.instance.SubmitScore(LEADERBOARD_NAME, PlayerPrefs.GetInt("TotalScore"));
+            SA_Singleton<GooglePlayManager>.instance.SubmitScore(LEADERBOARD_ID, PlayerPrefs.GetInt("TotalScore"));
         }
     }
 
