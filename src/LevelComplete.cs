@@ -156,8 +156,8 @@ public class LevelComplete : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Marks the next level unlocked and makes it current; e.g. Level 3 sets "isLevelLock4" to
-	/// "false" and Level to 4.
+	/// Marks the next level unlocked in both menus and makes it current; e.g. Level 3 in mode 2 sets
+	/// "isLevelLock4" and "isLevelM2Lock4" to "false" and Level to 4.
 	/// </summary>
 	private void UnlockLevel()
 	{

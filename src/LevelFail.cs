@@ -171,7 +171,7 @@ public class LevelFail : MonoBehaviour
 
 	private void OpenFacebook()
 	{
-		// Sharing goes through JFacebook here, not through AdController as on the other panels.
+		// Sharing goes through JFacebook, as on the other panels.
 		if (UnityEngine.Object.FindObjectOfType<JFacebook>())
 		{
 		    UnityEngine.Object.FindObjectOfType<JFacebook>().PostMsg();

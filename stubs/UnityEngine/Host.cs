@@ -68,7 +68,7 @@ namespace UnityEngine
 				if (behaviour && behaviour.gameObject.activeInHierarchy)
 					Call(behaviour, "Update", out _);
 			foreach (Routine routine in routines.ToList())
-				if (!routine.owner || (routine.frame < frame && routine.due <= Time.time && !Advance(routine)))
+				if (!routine.owner || (routine.frame < frame && routine.due <= Time.time + 1e-4f && !Advance(routine)))
 					routines.Remove(routine);
 			EndFrame();
 		}
