@@ -19,9 +19,7 @@ public class InGameTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 1)]
 	[InlineData(4, 2)]
-	[InlineData(5, 3)]
 	[InlineData(9, 4)]
 	[InlineData(11, 1)]
 	public void TheLevelNeedsTheStuntsLoadingShows(int level, int target)

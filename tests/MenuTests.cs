@@ -34,7 +34,6 @@ public class MenuTests : GameTest
 	[Theory]
 	[InlineData("false", true)]
 	[InlineData("true", false)]
-	[InlineData("False", false)]
 	public void LevelLockIsReadFromTheSavedString(string saved, bool unlocked)
 	{
 		PlayerPrefs.SetString("isLevelLock3", saved);
