@@ -51,6 +51,15 @@ public abstract class GameTest
 		Assert.Equal("InGame", Application.loadedLevelName);
 	}
 
+	/// <summary>Plays the level and picks up its first stunts, then lets the panel slide in.</summary>
+	protected static void CompleteLevel(int level, int stunts)
+	{
+		Play(level);
+		for (int i = 1; i <= stunts; i++)
+			Run("trigger Stunt" + i + " BikeWheeler");
+		Run("wait 2");
+	}
+
 	protected static void SignIn()
 	{
 		UnityEngine.Object.FindObjectOfType<PeldaVioServices>().SignIn();

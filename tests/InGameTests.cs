@@ -100,16 +100,14 @@ public class InGameTests : GameTest
 	[Fact]
 	public void GameWinOnTheLastLevelUnlocksNothingAndAdsEverySecondWin()
 	{
-		Play(10);
-		Run("trigger Stunt1 BikeWheeler", "trigger Stunt2 BikeWheeler", "trigger Stunt3 BikeWheeler", "wait 2");
+		CompleteLevel(10, 3);
 		Assert.NotNull(Find("gameWinPanel"));
 		Assert.Null(Find("levelCompletePanel"));
 		Assert.Equal(10, PlayerPrefs.GetInt("Level"));
 		Assert.Equal("", PlayerPrefs.GetString("isLevelLock11"));
 		Assert.DoesNotContain("JAdController: ShowAd levelwin", Host.Log);
 
-		Play(10);
-		Run("trigger Stunt1 BikeWheeler", "trigger Stunt2 BikeWheeler", "trigger Stunt3 BikeWheeler", "wait 2");
+		CompleteLevel(10, 3);
 		Assert.Contains("JAdController: ShowAd levelwin", Host.Log);
 		Assert.Equal(600, PlayerPrefs.GetInt("TotalScore"));
 	}
@@ -177,12 +175,10 @@ public class InGameTests : GameTest
 	[InlineData(1, 0)]
 	public void EachPanelsButtonsReachTheirTargets(int level, int stunts)
 	{
-		Play(level);
-		for (int i = 1; i <= stunts; i++)
-			Run("trigger Stunt" + i + " BikeWheeler");
+		CompleteLevel(level, stunts);
 		if (stunts == 0)
-			Run("trigger HitDetector Track");
-		Run("wait 2", "tap shareGui", "tap leadGui", "tap achGui");
+			Run("trigger HitDetector Track", "wait 2");
+		Run("tap shareGui", "tap leadGui", "tap achGui");
 		Assert.Contains("JFacebook: PostMsg", Host.Log);
 		Assert.Contains("Connected!", Host.Log);
 		Assert.Contains(Host.Log, line => line.StartsWith("Achievements:"));

@@ -7,14 +7,6 @@ public class PlayGamesTests : GameTest
 
 	private static GooglePlayManager Service => SA_Singleton<GooglePlayManager>.instance;
 
-	private static void CompleteLevel(int level, int stunts)
-	{
-		Play(level);
-		for (int i = 1; i <= stunts; i++)
-			Run("trigger Stunt" + i + " BikeWheeler");
-		Run("wait 2");
-	}
-
 	[Fact]
 	public void LeaderboardButtonSignsInFirstThenShowsTheBoard()
 	{
