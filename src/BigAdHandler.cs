@@ -108,7 +108,7 @@ public class BigAdHandler : MonoBehaviour
 	}
 	void TakeRandomId()
 	{
-		int i= Random.Range(1,8);
+		int i= Random.Range(1,9);
 		switch(i)
 		{
 		case 1:

@@ -227,6 +227,7 @@ public class PeldaVioServices : AndroidNativeExampleBase
         {
             SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievement_updated", new DataEventHandlerFunction(OnAchievementUpdated));
             SA_Singleton<GooglePlayManager>.instance.removeEventListener("score_submited", new DataEventHandlerFunction(OnScoreSubmited));
+            SA_Singleton<GooglePlayManager>.instance.removeEventListener("score_request_received", new EventHandlerFunction(OnScoreUpdated));
 
             GooglePlayManager.ActionSendGiftResultReceived -= OnGiftResult;
             GooglePlayManager.ActionPendingGameRequestsDetected -= OnPendingGiftsDetected;
