@@ -103,10 +103,10 @@ public class GameWin : MonoBehaviour
 		// stacks a second copy.
 		if (GameObject.Find("BGSound(Clone)") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("BGSound")) as GameObject;
+			GameObject sound = UnityEngine.Object.Instantiate(Resources.Load("BGSound")) as GameObject;
 			// The sound object is moved to the main camera, assuming the scene has a camera tagged
 			// MainCamera.
-			gameObject.transform.position = Camera.main.transform.position;
+			sound.transform.position = Camera.main.transform.position;
 		}
 		else
 		{

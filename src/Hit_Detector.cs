@@ -25,9 +25,9 @@ public class Hit_Detector : MonoBehaviour
 		{
 			// The ragdoll takes the bike's position and local rotation before the bike is
 			// destroyed, so it appears where the crash happened.
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("BikeWheelerRag")) as GameObject;
-			gameObject.transform.position = this.parentObj.transform.position;
-			gameObject.transform.localRotation = this.parentObj.transform.localRotation;
+			GameObject bikeRagdoll = UnityEngine.Object.Instantiate(Resources.Load("BikeWheelerRag")) as GameObject;
+			bikeRagdoll.transform.position = this.parentObj.transform.position;
+			bikeRagdoll.transform.localRotation = this.parentObj.transform.localRotation;
 			// GameManager is looked up once in Start; if it is missing, this call throws.
 			this.GameM.SendMessage("LevelFailByhit");
 			UnityEngine.Object.Destroy(this.parentObj.gameObject);

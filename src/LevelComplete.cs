@@ -88,8 +88,8 @@ public class LevelComplete : MonoBehaviour
 	{
 		if (GameObject.Find("BGSound(Clone)") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("BGSound")) as GameObject;
-			gameObject.transform.position = Camera.main.transform.position;
+			GameObject sound = UnityEngine.Object.Instantiate(Resources.Load("BGSound")) as GameObject;
+			sound.transform.position = Camera.main.transform.position;
 		}
 		else
 		{
@@ -163,9 +163,9 @@ public class LevelComplete : MonoBehaviour
 	{
 		// Read before Level is increased, so the unlock key and the new Level value both refer to
 		// the same next level.
-		int num = PlayerPrefs.GetInt("Level") + 1;
-		PlayerPrefs.SetString("isLevelLock" + num, "false");
-		PlayerPrefs.SetString("isLevelM" + PlayerPrefs.GetInt("Mode") + "Lock" + num, "false");
+		int nextLevel = PlayerPrefs.GetInt("Level") + 1;
+		PlayerPrefs.SetString("isLevelLock" + nextLevel, "false");
+		PlayerPrefs.SetString("isLevelM" + PlayerPrefs.GetInt("Mode") + "Lock" + nextLevel, "false");
 		PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
 	}
 
