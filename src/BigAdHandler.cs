@@ -207,7 +207,7 @@ public class BigAdHandler : MonoBehaviour
 					}
 					else
 					{
-						iTween.MoveTo(gameObject,iTween.Hash("x",(int)(-5.0f),"time",0.55,"delay",0.1,"easetype","spring"));
+						iTween.MoveTo(gameObject,iTween.Hash("x",-5,"time",0.55,"delay",0.1,"easetype","spring"));
 						
 						StartCoroutine(ResetAds());
 					}

@@ -259,6 +259,6 @@ public class GameWin : MonoBehaviour
 	{
 		// Inset size scales each axis on its own, e.g. 261x81 on a 1920x1080 screen becomes
 		// 391.5x109.35; aspect ratio follows the screen, not the artwork.
-		guitextureName.pixelInset = new Rect(0f, 0f, (float)Screen.width * (textureWidth / this.buildTexPageWidth), (float)Screen.height * (textureHeight / this.buildTexPageHeight));
+		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / this.buildTexPageWidth), Screen.height * (textureHeight / this.buildTexPageHeight));
 	}
 }

@@ -269,6 +269,6 @@ public class LevelComplete : MonoBehaviour
 	{
 		// Width and height scale separately from the 1280x800 layout, e.g. 700x439 on 1280x720
 		// becomes 700x395.1.
-		guitextureName.pixelInset = new Rect(0f, 0f, (float)Screen.width * (textureWidth / this.buildTexPageWidth), (float)Screen.height * (textureHeight / this.buildTexPageHeight));
+		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / this.buildTexPageWidth), Screen.height * (textureHeight / this.buildTexPageHeight));
 	}
 }

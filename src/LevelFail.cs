@@ -230,6 +230,6 @@ public class LevelFail : MonoBehaviour
 	{
 		// Each axis scales on its own from the 1280x800 layout; e.g. 82x83 on 2560x1600 becomes
 		// 164x166.
-		guitextureName.pixelInset = new Rect(0f, 0f, (float)Screen.width * (textureWidth / this.buildTexPageWidth), (float)Screen.height * (textureHeight / this.buildTexPageHeight));
+		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / this.buildTexPageWidth), Screen.height * (textureHeight / this.buildTexPageHeight));
 	}
 }

@@ -27,7 +27,7 @@ public class PeldaVioServices : AndroidNativeExampleBase
         instance = this;
         SA_Singleton<GooglePlayConnection>.instance.addEventListener("player_connected", new EventHandlerFunction(OnPlayerConnected));
         SA_Singleton<GooglePlayConnection>.instance.addEventListener("player_disconnected", new EventHandlerFunction(OnPlayerDisconnected));
-        GooglePlayConnection.ActionConnectionResultReceived += new System.Action<GooglePlayConnectionResult>(this.ActionConnectionResultReceived);
+        GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
         SA_Singleton<GooglePlayManager>.instance.addEventListener("achievement_updated", new DataEventHandlerFunction(OnAchievementUpdated));
         SA_Singleton<GooglePlayManager>.instance.addEventListener("score_submited", new DataEventHandlerFunction(OnScoreSubmited));
         SA_Singleton<GooglePlayManager>.instance.addEventListener("score_request_received", new EventHandlerFunction(OnScoreUpdated));
