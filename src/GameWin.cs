@@ -67,17 +67,7 @@ public class GameWin : MonoBehaviour
 		this.GuiTextureSizer(this.achGui, 82f, 83f);
 		this.GuiTextureSizer(this.shareGui, 83f, 76f);
 		// Slides the panel to x = 0 after 0.2 s, taking 0.8 s with a spring ease.
-		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0,
-			"time",
-			0.8,
-			"delay",
-			0.2,
-			"easetype",
-			"spring"
-		}));
+		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash("x", 0, "time", 0.8, "delay", 0.2, "easetype", "spring"));
 		this.ShowDetailText();
 		this.UnlockLevel();
 		base.Invoke("ShowCBannerAds", 0.6f);
@@ -160,15 +150,7 @@ public class GameWin : MonoBehaviour
 		// Adds this run's score to the saved total every time the panel starts, so reloading the
 		// scene adds the same score again.
 		PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("Score") + PlayerPrefs.GetInt("TotalScore"));
-		this.detailText2.text = string.Concat(new object[]
-		{
-			": ",
-			PlayerPrefs.GetInt("Score"),
-			"\n: ",
-			PlayerPrefs.GetInt("TotalScore"),
-			"\n: ",
-			PlayerPrefs.GetString("Time")
-		});
+		this.detailText2.text = ": " + PlayerPrefs.GetInt("Score") + "\n: " + PlayerPrefs.GetInt("TotalScore") + "\n: " + PlayerPrefs.GetString("Time");
 	}
 
 	private void UnlockLevel()

@@ -61,17 +61,7 @@ public class LevelComplete : MonoBehaviour
 		this.GuiTextureSizer(this.leadGui, 82f, 83f);
 		this.GuiTextureSizer(this.achGui, 82f, 83f);
 		this.GuiTextureSizer(this.shareGui, 83f, 76f);
-		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0,
-			"time",
-			0.8,
-			"delay",
-			0.2,
-			"easetype",
-			"spring"
-		}));
+		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash("x", 0, "time", 0.8, "delay", 0.2, "easetype", "spring"));
 		this.ShowDetailText();
 		this.UnlockAch();
 		this.UnlockLevel();
@@ -144,15 +134,7 @@ public class LevelComplete : MonoBehaviour
 		// The total grows each time this panel starts, so a scene reload counts the same score
 		// twice.
 		PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("Score") + PlayerPrefs.GetInt("TotalScore"));
-		this.detailText2.text = string.Concat(new object[]
-		{
-			": ",
-			PlayerPrefs.GetInt("Score"),
-			"\n: ",
-			PlayerPrefs.GetInt("TotalScore"),
-			"\n: ",
-			PlayerPrefs.GetString("Time")
-		});
+		this.detailText2.text = ": " + PlayerPrefs.GetInt("Score") + "\n: " + PlayerPrefs.GetInt("TotalScore") + "\n: " + PlayerPrefs.GetString("Time");
 	}
 
 	/// <summary>

@@ -62,17 +62,7 @@ public class LevelFail : MonoBehaviour
 		this.GuiTextureSizer(this.leadGui, 82f, 83f);
 		this.GuiTextureSizer(this.achGui, 82f, 83f);
 		this.GuiTextureSizer(this.shareGui, 83f, 76f);
-		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0,
-			"time",
-			0.8,
-			"delay",
-			0.2,
-			"easetype",
-			"spring"
-		}));
+		iTween.MoveTo(this.levelObj.gameObject, iTween.Hash("x", 0, "time", 0.8, "delay", 0.2, "easetype", "spring"));
 		this.ShowDetailText();
 		this.UnlockLevel();
 		base.Invoke("ShowCBannerAds", 0.6f);
