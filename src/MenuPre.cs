@@ -101,7 +101,7 @@ public class MenuPre : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-		GuiTextureSizer (bgGui, 1280, 800);
+		GuiTextureSizer (bgGui, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer (hillGui, 210, 73);
 		GuiTextureSizer (climbGui, 316, 107);
 		GuiTextureSizer (furiousGui, 544, 94);
@@ -223,7 +223,7 @@ public class MenuPre : MonoBehaviour
 			GuiTextureSizer (chains[i], 36, 231);	
 		}
 		GuiTextureSizer (logo, 523, 249);
-		GuiTextureSizer (paneltop, 1280, 114);
+		GuiTextureSizer (paneltop, buildTexPageWidth, 114);
 		GuiTextureSizer (bigSettingPanel, 1002, 419);
 		GuiTextureSizer (moreGameSetGui, 227, 97);
 		GuiTextureSizer (soundGui, 227, 97);
@@ -233,7 +233,7 @@ public class MenuPre : MonoBehaviour
 	
 	private void SetStorePage()
 	{
-		GuiTextureSizer (panelStoretop, 1280, 114);
+		GuiTextureSizer (panelStoretop, buildTexPageWidth, 114);
 		GuiTextureSizer (bigStorePanel, 1002, 419);
 		GuiTextureSizer (storeTitle, 303, 94);
 		GuiTextureSizer (backStoreGui, 83, 76);
@@ -248,7 +248,7 @@ public class MenuPre : MonoBehaviour
 
 	private void SetModePage()
 	{
-		GuiTextureSizer (panelModetop, 1280, 114);
+		GuiTextureSizer (panelModetop, buildTexPageWidth, 114);
 		GuiTextureSizer (modeTitle, 616, 107);
 		GuiTextureSizer (backMode, 83, 76);
 		
@@ -258,7 +258,7 @@ public class MenuPre : MonoBehaviour
 	
 	private void SetLevelSelPage()
 	{
-		GuiTextureSizer (panelLevelSel, 1280, 114);
+		GuiTextureSizer (panelLevelSel, buildTexPageWidth, 114);
 		GuiTextureSizer (bigLevelPanel, 1002, 419);
 		GuiTextureSizer (levelselTitle, 569, 96);
 		GuiTextureSizer (backlevelGui, 83, 76);
